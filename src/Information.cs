@@ -1,0 +1,45 @@
+using System;
+using System.Reflection;
+
+namespace IxnoTro.WindowsPhone
+{
+    public static class Information
+    {
+        #region Constants and Fields
+
+        private static string appName;
+
+        #endregion
+
+        #region Public Properties
+
+        public static string AppName
+        {
+            get
+            {
+                if (String.IsNullOrEmpty(appName))
+                {
+                    // This value is overwritten on the next line; the name comes from the calling
+                    // assembly, which is the one that first read the property.
+                    appName = Assembly.GetExecutingAssembly().FullName;
+                    appName = Assembly.GetCallingAssembly().FullName;
+                    // Keeps the simple name before the first comma of the full assembly name.
+                    appName = appName.Substring(0, appName.IndexOf(","));
+                }
+
+                return appName;
+            }
+        }
+
+        /// <summary>
+        /// Gets the cleaned name of the app.
+        /// </summary>
+        /// <value>The name of the cleaned app.</value>
+        public static string CleanedAppName
+        {
+            get { return Masking.RemoveSpecialCharactersFromString(AppName, false); }
+        }
+
+        #endregion
+    }
+}
