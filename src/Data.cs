@@ -6,7 +6,6 @@ using System.IO.IsolatedStorage;
 using System.Runtime.Serialization;
 using System.Threading;
 using IxnoTro.WindowsPhone.Resource;
-using Microsoft.Phone.Notification;
 
 #endregion
 
@@ -94,9 +93,7 @@ namespace IxnoTro.WindowsPhone
                 // Get the data file from file storage
                 using (IsolatedStorageFile file = IsolatedStorageFile.GetUserStoreForApplication())
                 {
-                    // This read path is built from Information.AppName, while SaveObject and
-                    // DeleteOfflineData build theirs from Information.CleanedAppName.
-                    string directoryPath = Path.Combine(Information.AppName, dataResource.dataFolderName);
+                    string directoryPath = Path.Combine(Information.CleanedAppName, dataResource.dataFolderName);
                     string filePath = Path.Combine(directoryPath, dataFileName);
 
                     IsolatedStorageFileStream isoFileStream = null;

@@ -12,6 +12,7 @@ namespace IxnoTro.WindowsPhone
     {
         public static void PlayAudioFile(string media)
         {
+            LoadInstance(media).Play();
         }
 
         public static SoundEffectInstance LoadInstance(string media)
