@@ -156,10 +156,10 @@ namespace IxnoTro.WindowsPhone
                 ScheduleOnNextRender(() => scrollViewer.ScrollToHorizontalOffset(offset));
             }
 
-            offset = TryGetValue(state, scrollViewer.Name + "_VerticalOffset", 0.0);
-            if (offset > 0.0)
+            double verticalOffset = TryGetValue(state, scrollViewer.Name + "_VerticalOffset", 0.0);
+            if (verticalOffset > 0.0)
             {
-                ScheduleOnNextRender(() => scrollViewer.ScrollToVerticalOffset(offset));
+                ScheduleOnNextRender(() => scrollViewer.ScrollToVerticalOffset(verticalOffset));
             }
         }
 
