@@ -77,8 +77,9 @@ namespace Microsoft.Phone.Shell
         internal static void Show(string what, object item)
         {
             var fields = item.GetType().GetProperties()
-                .Where(property => property.GetValue(item) != null)
-                .Select(property => property.Name + "=" + property.GetValue(item));
+                .Select(property => new { property.Name, Value = property.GetValue(item) })
+                .Where(field => field.Value != null)
+                .Select(field => field.Name + "=" + field.Value);
             Console.WriteLine(what + ": " + string.Join("; ", fields));
         }
     }
