@@ -37,8 +37,12 @@ namespace IxnoTro.WindowsPhone
 
 			// we need a stack to push and pull from.
 			var stack = new Stack<char>();
-			// Zero never enters the loop, so Encode(0) returns an empty string; 71 gives "1z"
-			// (1*36 + 35).
+			// Zero never enters the loop, so it is its own digit; 71 gives "1z" (1*36 + 35).
+			if (input == 0)
+			{
+				return "0";
+			}
+
 			for (; input != 0; input /= 36)
 			{
 				stack.Push(clist[input % 36]);
@@ -55,13 +59,17 @@ namespace IxnoTro.WindowsPhone
 		/// <returns></returns>
 		public static long Decode(string input)
 		{
-			// Input is case-insensitive. A character outside the list gives IndexOf -1 and lowers
-			// the result instead of throwing.
+			// Input is case-insensitive. A character outside the list throws.
 			var reversed = input.ToLower().Reverse();
 			long result = 0;
 			var pos = 0;
 			foreach (char c in reversed)
 			{
+				if (CharList.IndexOf(c) < 0)
+				{
+					throw new ArgumentOutOfRangeException("input");
+				}
+
 				result += CharList.IndexOf(c) * (long)Math.Pow(36, pos);
 				pos++;
 			}

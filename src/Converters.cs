@@ -12,8 +12,8 @@ namespace IxnoTro.WindowsPhone
         /// <returns></returns>
         public static string GetCalculatedAge(DateTime adtDateOfBirth)
         {
-            // Borrowing days uses the length of the current month, not the previous one. Born on
-            // the 20th and today the 5th of a 30-day month gives 15 days.
+            // Borrowing days uses the length of the previous month. Born on the 20th and today
+            // the 5th, after a 30-day month, gives 15 days.
             var dtmTodaysDate = DateTime.Now;
             int intCalAge = 0;
             int intCalMonth = 0;
@@ -24,7 +24,7 @@ namespace IxnoTro.WindowsPhone
             intCalAge = dtmTodaysDate.Year - adtDateOfBirth.Year;
             if (intCalDay < 0)
             {
-                intCalDay += DateTime.DaysInMonth(dtmTodaysDate.Year, dtmTodaysDate.Month);
+                intCalDay += DateTime.DaysInMonth(dtmTodaysDate.AddMonths(-1).Year, dtmTodaysDate.AddMonths(-1).Month);
                 intCalMonth--;
             }
             if (intCalMonth < 0)

@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Runtime.Serialization;
 using System.Threading;
+using System.Xml;
 using IxnoTro.WindowsPhone.Resource;
 
 #endregion
@@ -96,16 +97,16 @@ namespace IxnoTro.WindowsPhone
                     string directoryPath = Path.Combine(Information.CleanedAppName, dataResource.dataFolderName);
                     string filePath = Path.Combine(directoryPath, dataFileName);
 
-                    IsolatedStorageFileStream isoFileStream = null;
-
                     if (file.FileExists(filePath))
                     {
-                        isoFileStream = file.OpenFile(filePath, System.IO.FileMode.Open);
-                        // Load from Isolated Storage file
-                        DataContractSerializer serializer = new DataContractSerializer(typeof(object));
-                        objectReturn = serializer.ReadObject(isoFileStream);
-                        fileSize = isoFileStream.Length;
-                        isoFileStream.Close();
+                        using (IsolatedStorageFileStream isoFileStream = file.OpenFile(filePath, System.IO.FileMode.Open))
+                        {
+                            // Load from Isolated Storage file
+                            DataContractSerializer serializer = new DataContractSerializer(typeof(object), SavedObjectSettings);
+                            objectReturn = serializer.ReadObject(isoFileStream);
+                            fileSize = isoFileStream.Length;
+                            isoFileStream.Close();
+                        }
                     }
                     else
                     {
@@ -175,17 +176,17 @@ namespace IxnoTro.WindowsPhone
 
                     //Create a new isolated storage file stream object writing back to the file
                     // using FileMode.Create instead of CreateNew as it will raise an Exception if the file already exists
-                    IsolatedStorageFileStream isoFileStream;
-                    isoFileStream = isoFileStream = file.OpenFile(fileName, FileMode.Create);
+                    using (IsolatedStorageFileStream isoFileStream = file.OpenFile(fileName, FileMode.Create))
+                    {
+                        // Get a Serializer object to prepare for serializing complex object types
+                        // that can't be directly written into Isolated Storage
+                        DataContractSerializer serializer = new DataContractSerializer(typeof(object), SavedObjectSettings);
 
-                    // Get a Serializer object to prepare for serializing complex object types
-                    // that can't be directly written into Isolated Storage
-                    DataContractSerializer serializer = new DataContractSerializer(typeof(object));
+                        // We then write the object, saving the file
+                        serializer.WriteObject(isoFileStream, objectToBeSaved);
 
-                    // We then write the object, saving the file
-                    serializer.WriteObject(isoFileStream, objectToBeSaved);
-
-                    isoFileStream.Close();
+                        isoFileStream.Close();
+                    }
                 }
             }
             catch (IsolatedStorageException ex)
@@ -193,6 +194,37 @@ namespace IxnoTro.WindowsPhone
                 if (!suppressExceptions) throw ex;
             }
        }
+
+        /// <summary>
+        /// Serializer settings for SaveObject and GetSavedObject, whose files hold any object.
+        /// </summary>
+        private static readonly DataContractSerializerSettings SavedObjectSettings = new DataContractSerializerSettings { DataContractResolver = new SavedTypeResolver() };
+
+        /// <summary>
+        /// Names a type that the serializer does not know by its full name and assembly, so that
+        /// an object of the app's own type is saved and read back.
+        /// </summary>
+        private class SavedTypeResolver : DataContractResolver
+        {
+            public override bool TryResolveType(Type type, Type declaredType, DataContractResolver knownTypeResolver, out XmlDictionaryString typeName, out XmlDictionaryString typeNamespace)
+            {
+                if (knownTypeResolver.TryResolveType(type, declaredType, null, out typeName, out typeNamespace))
+                {
+                    return true;
+                }
+
+                XmlDictionary names = new XmlDictionary();
+                typeName = names.Add(XmlConvert.EncodeLocalName(type.FullName));
+                typeNamespace = names.Add(type.Assembly.FullName);
+                return true;
+            }
+
+            public override Type ResolveName(string typeName, string typeNamespace, Type declaredType, DataContractResolver knownTypeResolver)
+            {
+                return knownTypeResolver.ResolveName(typeName, typeNamespace, declaredType, null)
+                    ?? Type.GetType(XmlConvert.DecodeName(typeName) + ", " + typeNamespace);
+            }
+        }
 
 
 
@@ -264,17 +296,17 @@ namespace IxnoTro.WindowsPhone
                     string directoryPath = Path.Combine(dataStoreName, dataFolderName);
                     string filePath = Path.Combine(directoryPath, dataFileName);
 
-                    IsolatedStorageFileStream isoFileStream = null;
-
                     if (file.FileExists(filePath))
                     {
                         // Load from Isolated Storage file
                         try
                         {
-                            isoFileStream = file.OpenFile(filePath, System.IO.FileMode.Open);
-                            DataContractSerializer serializer = new DataContractSerializer(typeof(T));
-                            recordedItems = (T)serializer.ReadObject(isoFileStream);
-                            isoFileStream.Close();
+                            using (IsolatedStorageFileStream isoFileStream = file.OpenFile(filePath, System.IO.FileMode.Open))
+                            {
+                                DataContractSerializer serializer = new DataContractSerializer(typeof(T));
+                                recordedItems = (T)serializer.ReadObject(isoFileStream);
+                                isoFileStream.Close();
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -343,9 +375,8 @@ namespace IxnoTro.WindowsPhone
                         file.DeleteFile(fileName);
                     }
 
-                    // The stream is not wrapped in a using block, so if WriteObject throws it
-                    // stays open until it is collected.
-                    IsolatedStorageFileStream isoFileStream = file.OpenFile(fileName, FileMode.Create);
+                    // The using block closes the stream even if WriteObject throws.
+                    using (IsolatedStorageFileStream isoFileStream = file.OpenFile(fileName, FileMode.Create))
                     {
                         // Get a Serializer object to prepare for serializing complex object types
                         // that can't be directly written into Isolated Storage
@@ -353,9 +384,9 @@ namespace IxnoTro.WindowsPhone
 
                         // We then write the object, saving the file
                         serializer.WriteObject(isoFileStream, objectToSave);
-                    }
 
-                    isoFileStream.Close();
+                        isoFileStream.Close();
+                    }
                 }
             }
             catch (IsolatedStorageException ex)

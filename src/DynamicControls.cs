@@ -18,8 +18,8 @@ namespace IxnoTro.WindowsPhone
             // Initialize a new Grid control
             Grid newGrid = new Grid();
 
-            // Initialize a GridLength for the tile size
-            GridLength dimension = new GridLength(Convert.ToDouble(gridWidth / tileRowCount));
+            // Initialize a GridLength for the tile size, so that the columns fill the grid width
+            GridLength dimension = new GridLength(Convert.ToDouble(gridWidth / tileColumnCount));
 
             // Build Rows based on the row count
             for (int i = 0; i < tileRowCount; i++)

@@ -33,8 +33,8 @@ namespace IxnoTro.WindowsPhone
             // The html is inserted as-is, with no encoding, inside the pageWrapper div that the
             // script measures.
             string modifiedHTML = string.Format("<html><head>{0}</head><body style=\"margin:0px;padding:0px;background-color:{3};\" onLoad=\"SendDataToPhoneApp()\"><div id=\"pageWrapper\" style=\"width:100%; color:{2}; background-color:{3}\">{1}</div></body></html>", scriptTag, html, fontColor, backgroundColor);
-            webBrowserControl.NavigateToString(modifiedHTML);
             webBrowserControl.IsScriptEnabled = true;
+            webBrowserControl.NavigateToString(modifiedHTML);
         }
 
         /// <summary>
@@ -52,8 +52,8 @@ namespace IxnoTro.WindowsPhone
 
             string scriptTag = "<meta name=\"viewport\" content=\"width=320,user-scalable=no\" /><script>function getDocHeight() { return document.getElementById('pageWrapper').offsetHeight;}function SendDataToPhoneApp() {window.external.Notify('' + getDocHeight());}</script>";
             string modifiedHTML = string.Format("<html><head>{0}</head><body style=\"margin:0px;padding:0px;background-color:{3};\" onLoad=\"SendDataToPhoneApp()\"><div id=\"pageWrapper\" style=\"width:100%; color:{2}; background-color:{3}\">{1}</div></body></html>", scriptTag, html, fontColor, backgroundColor);
-            webBrowserControl.NavigateToString(modifiedHTML);
             webBrowserControl.IsScriptEnabled = true;
+            webBrowserControl.NavigateToString(modifiedHTML);
         }
 
         /// <summary>

@@ -97,11 +97,10 @@ namespace IxnoTro.WindowsPhone
                 double latitude2 = latitudeTo * Math.PI / 180;
 
                 // When both points are the same, rounding can push the Acos argument slightly
-                // above 1, giving NaN. No exception is thrown, so the catch block does not handle
-                // this.
-                double distance = (Math.Acos(Math.Sin(latitudeFrom) * Math.Sin(latitude2) +
+                // above 1, so it is held at 1 to give a distance of 0 rather than NaN.
+                double distance = (Math.Acos(Math.Min(1, Math.Sin(latitudeFrom) * Math.Sin(latitude2) +
                                       Math.Cos(latitudeFrom) * Math.Cos(latitude2) *
-                                      Math.Cos(longitude2 - longitudeFrom)) * R);
+                                      Math.Cos(longitude2 - longitudeFrom))) * R);
 
                 // Multiplying by 10 and then dividing by 10 leaves the value unchanged.
                 distance = distance * 10;

@@ -88,13 +88,9 @@ namespace IxnoTro.WindowsPhone
                 @"http(s)?://([\w+?\.\w+])+([a-zA-Z0-9\~\!\@\#\$\%\^\&amp;\*\(\)_\-\=\+\\\/\?\.\:\;\'\,]*)?",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
-            var mc = r.Matches(txt);
-
-            // Each match is replaced everywhere it occurs in the running text. A repeated URL, or
-            // one URL that is a prefix of another, is therefore wrapped more than once.
-            return mc.Cast<System.Text.RegularExpressions.Match>()
-               .Aggregate(txt, (current, match) =>
-               current.Replace(match.Value, "<a href='" + match.Value + "'>" + match.Value + "</a>"));
+            // Each match is wrapped once, where it stands, so a repeated URL gives one link each time.
+            // An apostrophe in the URL is encoded so that it cannot close the quoted href.
+            return r.Replace(txt, match => "<a href='" + match.Value.Replace("'", "&#39;") + "'>" + match.Value + "</a>");
         }
     }
 }

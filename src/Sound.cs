@@ -17,11 +17,13 @@ namespace IxnoTro.WindowsPhone
 
         public static SoundEffectInstance LoadInstance(string media)
         {
-            // The stream is not disposed after the SoundEffect is created from it.
+            // The stream is disposed once the SoundEffect has read it.
             // SoundEffect.FromStream needs PCM WAV data.
-            Stream stream = TitleContainer.OpenStream(media);
-            SoundEffect effect = SoundEffect.FromStream(stream);
-            return effect.CreateInstance();
+            using (Stream stream = TitleContainer.OpenStream(media))
+            {
+                SoundEffect effect = SoundEffect.FromStream(stream);
+                return effect.CreateInstance();
+            }
         }
     }
 }

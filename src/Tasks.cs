@@ -8,8 +8,7 @@ namespace IxnoTro.WindowsPhone
     {
         public static void SendFeedback(string emailAddress)
         {
-            // The subject is a format string, and {0} is replaced with the assembly name in
-            // appName.
+            // The subject is a format string, and {0} is replaced with the app's name in appName.
             SendFeedback(emailAddress, "Feedback Email for {0}.");
         }
 
@@ -66,6 +65,6 @@ namespace IxnoTro.WindowsPhone
             }
         }
 
-        private static string appName = Assembly.GetCallingAssembly().FullName.Substring(0, Assembly.GetCallingAssembly().FullName.IndexOf(","));
+        private static string appName = Information.AppName;
     }
 }

@@ -19,9 +19,9 @@ namespace IxnoTro.WindowsPhone
         }
 
         /// <summary>
-        /// The cut happens before the last separator within the limit, and the separator itself is
-        /// dropped. A separator at position 0 is ignored, and in that case the text is cut hard at
-        /// the limit.
+        /// Text that fits within the limit is returned whole. Otherwise the cut happens before the
+        /// last separator within the limit, and the separator itself is dropped. A separator at
+        /// position 0 is ignored, and in that case the text is cut hard at the limit.
         /// </summary>
         public static string CutAtWord(string sourceText, int maximumLength, char[] separators)
         {
@@ -30,7 +30,7 @@ namespace IxnoTro.WindowsPhone
             maximumLength = maximumLength > sourceText.Length ? sourceText.Length : maximumLength;
             var substr = sourceText.Substring(0, maximumLength);
             var lastIndex = substr.LastIndexOfAny(separators);
-            if (lastIndex > 0)
+            if (lastIndex > 0 && maximumLength < sourceText.Length)
                 return sourceText.Substring(0, lastIndex);
             return sourceText.Substring(0, maximumLength);
         }
@@ -50,10 +50,10 @@ namespace IxnoTro.WindowsPhone
                 this.csv = csv;
                 this.seperator = separator;
 
-                // Lines split only on the platform newline. The separator is a regex pattern, so
-                // characters such as "|" or "." need escaping. Quoted fields that contain
-                // separators are split too.
-                string[] lines = Regex.Split(csv, Environment.NewLine);
+                // Lines split only on the platform newline, and a newline at the end adds no row.
+                // The separator is a regex pattern, so characters such as "|" or "." need
+                // escaping. Quoted fields that contain separators are split too.
+                string[] lines = Regex.Split(csv.TrimEnd(Environment.NewLine.ToCharArray()), Environment.NewLine);
                 foreach (string line in lines)
                 {
                     string[] values = Regex.Split(line, separator);

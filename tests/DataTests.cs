@@ -40,6 +40,18 @@ namespace IxnoTro.WindowsPhone.Tests
             Assert.Equal("No data available.", noData.Message);
         }
 
+        public class Place
+        {
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void SavedObjectOfTheAppsOwnTypeIsReadBack()
+        {
+            Data.SaveObject(name, new Place { Name = "Home" });
+            Assert.Equal("Home", Assert.IsType<Place>(Data.GetSavedObject(name)).Name);
+        }
+
         [Fact]
         public void OfflineDataIsReadBackAsItsType()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Net.NetworkInformation;
+using System.Reflection;
 using IxnoTro.WindowsPhone.MVVM;
 using Xunit;
 
@@ -65,12 +66,10 @@ namespace IxnoTro.WindowsPhone.Tests
         }
 
         [Fact]
-        public void AppNameIsTheCallingAssemblysSimpleName()
+        public void AppNameIsTheAppsSimpleNameWhicheverIsReadFirst()
         {
-            Assert.StartsWith("IxnoTro.WindowsPhone", Information.AppName);
-            Assert.DoesNotContain(",", Information.AppName);
-            Assert.StartsWith("InoTroWindowsPhone", Information.CleanedAppName);
             Assert.Equal(Masking.RemoveSpecialCharactersFromString(Information.AppName, false), Information.CleanedAppName);
+            Assert.Equal(Assembly.GetEntryAssembly().GetName().Name, Information.AppName);
         }
 
         [Fact]
@@ -91,6 +90,7 @@ namespace IxnoTro.WindowsPhone.Tests
             Assert.Equal(string.Format("{0:n1} kilometres", 111.2), Mapping.CalculateMetricDistanceBetweenTwoPointsAsString(0, 0, 0, 1, false));
             Assert.Equal(string.Format("{0:n1} m", 556.0), Mapping.CalculateMetricDistanceBetweenTwoPointsAsString(0, 0, 0, 0.005));
             Assert.Equal(string.Format("{0:n1} metres", 556.0), Mapping.CalculateMetricDistanceBetweenTwoPointsAsString(0, 0, 0, 0.005, false));
+            Assert.Equal(string.Format("{0:n1} m", 0.0), Mapping.CalculateMetricDistanceBetweenTwoPointsAsString(0.08, 10, 0.08, 10));
         }
 
         [Fact]
@@ -107,6 +107,8 @@ namespace IxnoTro.WindowsPhone.Tests
         public void MakeLinksWrapsUrlsInAnchors()
         {
             Assert.Equal("see <a href='http://example.com/a'>http://example.com/a</a> now", Masking.MakeLinks("see http://example.com/a now"));
+            Assert.Equal("<a href='http://a.com'>http://a.com</a> or <a href='http://a.com'>http://a.com</a>", Masking.MakeLinks("http://a.com or http://a.com"));
+            Assert.Equal("<a href='http://a.com/it&#39;s'>http://a.com/it's</a>", Masking.MakeLinks("http://a.com/it's"));
         }
 
         [Fact]
@@ -117,7 +119,7 @@ namespace IxnoTro.WindowsPhone.Tests
 
         [Theory]
         [InlineData("The quick brown fox", 12, "The quick")]
-        [InlineData("short", 50, "short")]
+        [InlineData("short text", 50, "short text")]
         [InlineData(" abcdef", 4, " abc")]
         public void CutAtWordCutsBeforeTheLastSeparator(string text, int limit, string cut)
         {

@@ -90,8 +90,8 @@ namespace IxnoTro.WindowsPhone.Tests
 
             Assert.Equal(3, grid.RowDefinitions.Count);
             Assert.Equal(4, grid.ColumnDefinitions.Count);
-            Assert.All(grid.RowDefinitions, row => Assert.Equal(100, row.Height.Value));
-            Assert.All(grid.ColumnDefinitions, column => Assert.Equal(100, column.Width.Value));
+            Assert.All(grid.RowDefinitions, row => Assert.Equal(75, row.Height.Value));
+            Assert.All(grid.ColumnDefinitions, column => Assert.Equal(75, column.Width.Value));
         }
 
         [Fact]

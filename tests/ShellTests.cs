@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace IxnoTro.WindowsPhone.Tests
@@ -35,15 +36,16 @@ namespace IxnoTro.WindowsPhone.Tests
         [Fact]
         public void MailComposerOpensWithAddressSubjectAndBody()
         {
-            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Feedback Email for IxnoTro.WindowsPhone.",
+            var app = Assembly.GetEntryAssembly().GetName().Name;
+            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Feedback Email for " + app + ".",
                 Shown(() => Tasks.SendFeedback("me@example.com")));
-            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Help with IxnoTro.WindowsPhone",
+            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Help with " + app,
                 Shown(() => Tasks.SendFeedback("me@example.com", "Help with {0}")));
-            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Support Email for IxnoTro.WindowsPhone.",
+            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Support Email for " + app + ".",
                 Shown(() => Tasks.SendSupportEmail("me@example.com")));
             Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Bug",
                 Shown(() => Tasks.SendSupportEmail("me@example.com", "Bug")));
-            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Hi from IxnoTro.WindowsPhone; Body=Body {0}",
+            Assert.Equal("EmailComposeTask: To=me@example.com; Subject=Hi from " + app + "; Body=Body {0}",
                 Shown(() => Tasks.SendEmail("me@example.com", "Hi from {0}", "Body {0}")));
         }
 
