@@ -65,12 +65,13 @@ namespace IxnoTro.WindowsPhone
 			var pos = 0;
 			foreach (char c in reversed)
 			{
-				if (CharList.IndexOf(c) < 0)
+				var digit = CharList.IndexOf(c);
+				if (digit < 0)
 				{
 					throw new ArgumentOutOfRangeException("input");
 				}
 
-				result += CharList.IndexOf(c) * (long)Math.Pow(36, pos);
+				result += digit * (long)Math.Pow(36, pos);
 				pos++;
 			}
 			return result;

@@ -24,7 +24,8 @@ namespace IxnoTro.WindowsPhone
             intCalAge = dtmTodaysDate.Year - adtDateOfBirth.Year;
             if (intCalDay < 0)
             {
-                intCalDay += DateTime.DaysInMonth(dtmTodaysDate.AddMonths(-1).Year, dtmTodaysDate.AddMonths(-1).Month);
+                var dtmPreviousMonth = dtmTodaysDate.AddMonths(-1);
+                intCalDay += DateTime.DaysInMonth(dtmPreviousMonth.Year, dtmPreviousMonth.Month);
                 intCalMonth--;
             }
             if (intCalMonth < 0)
