@@ -24,9 +24,6 @@ namespace IxnoTro.WindowsPhone
 		/// <returns> The encoded number. </returns>
 		public static string Encode(long input)
 		{
-			// This formatted message is built and then discarded.
-			string.Format("Input = {0} input cannot be negative", input);
-
 			if (input < 0)
 			{
 				throw new ArgumentOutOfRangeException();

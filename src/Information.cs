@@ -19,9 +19,8 @@ namespace IxnoTro.WindowsPhone
             {
                 if (String.IsNullOrEmpty(appName))
                 {
-                    // This value is overwritten on the next line; the name comes from the app's entry
-                    // assembly, whichever assembly first reads the property.
-                    appName = Assembly.GetExecutingAssembly().FullName;
+                    // The name comes from the app's entry assembly, whichever assembly first reads
+                    // the property.
                     appName = Assembly.GetEntryAssembly().FullName;
                     // Keeps the simple name before the first comma of the full assembly name.
                     appName = appName.Substring(0, appName.IndexOf(","));

@@ -102,10 +102,6 @@ namespace IxnoTro.WindowsPhone
                                       Math.Cos(latitudeFrom) * Math.Cos(latitude2) *
                                       Math.Cos(longitude2 - longitudeFrom))) * R);
 
-                // Multiplying by 10 and then dividing by 10 leaves the value unchanged.
-                distance = distance * 10;
-                distance = distance / 10;
-
                 // Convert Miles to Meters by multiplying by conversion factor - 1 mile = 1609.344 meters
                 distanceInMeters = Math.Round(distance * 1609.344, 2);
 

@@ -13,9 +13,6 @@ namespace IxnoTro.WindowsPhone
             // > N.B. Using GC.Collect() is BAD
 
             layoutRoot.Children.Clear();
-            // Setting the parameter to null affects only this local copy, not the caller's
-            // reference.
-            layoutRoot = null;
 
             GC.SuppressFinalize(page);
 

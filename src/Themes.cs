@@ -56,8 +56,7 @@ namespace IxnoTro.WindowsPhone
         public static Brush Contrastbrush()
         {
             bool isDark = IsDarkTheme();
-            // This brush is always replaced by one of the two branches below.
-            Brush _brush = new SolidColorBrush();
+            Brush _brush;
             if (isDark)
                 _brush = new SolidColorBrush(Colors.White);
             else
@@ -72,7 +71,7 @@ namespace IxnoTro.WindowsPhone
         public static Brush Samebrush()
         {
             bool isDark = IsDarkTheme();
-            Brush _brush = new SolidColorBrush();
+            Brush _brush;
             if (isDark)
                 _brush = new SolidColorBrush(Colors.Black);
             else
