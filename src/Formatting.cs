@@ -109,8 +109,7 @@ namespace IxnoTro.WindowsPhone
         public static string StripLinksFromString(string text)
         {
             // Removes every tag, not only links, across newlines; the text between tags stays.
-            string linklessText = Regex.Replace(text, "<(.|\\n)*?>", string.Empty);
-            return linklessText;
+            return Regex.Replace(text, "<(.|\\n)*?>", string.Empty);
         }
     }
 }

@@ -45,8 +45,7 @@ namespace IxnoTro.WindowsPhone
         /// </returns>
         public static bool IsDarkTheme()
         {
-            var isDark = (Visibility)Visibility.Visible == (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"];
-            return isDark;
+            return Visibility.Visible == (Visibility)Application.Current.Resources["PhoneDarkThemeVisibility"];
         }
 
         /// <summary>
@@ -124,8 +123,7 @@ namespace IxnoTro.WindowsPhone
         {
             // This is the ToString of the theme Color resource, so its exact format decides the
             // IsBackgroundBlack comparison.
-            var retValue = Application.Current.Resources["PhoneBackgroundColor"].ToString();
-            return retValue;
+            return Application.Current.Resources["PhoneBackgroundColor"].ToString();
         }
 
         /// <summary>

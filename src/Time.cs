@@ -13,8 +13,7 @@ namespace IxnoTro.WindowsPhone
         {
             // Convert.ToInt32 rounds to the nearest whole number, banker's style, so 2.5 minutes
             // gives 2. A future start time gives a negative value.
-            var elapsedTime = Convert.ToInt32((DateTime.Now - startTime).TotalMinutes);
-            return elapsedTime;
+            return Convert.ToInt32((DateTime.Now - startTime).TotalMinutes);
         }
 
         /// <summary>
@@ -24,8 +23,7 @@ namespace IxnoTro.WindowsPhone
         /// <returns></returns>
         public static int ElapsedSeconds(DateTime startTime)
         {
-            var elapsedTime = Convert.ToInt32((DateTime.Now - startTime).TotalSeconds);
-            return elapsedTime;
+            return Convert.ToInt32((DateTime.Now - startTime).TotalSeconds);
         }
     }
 }

@@ -25,8 +25,7 @@ namespace IxnoTro.WindowsPhone.LinqToVisualTree
             // being enumerated.
             for (int childrenCount = VisualTreeHelper.GetChildrenCount(_item), i = 0; i < childrenCount; i++)
             {
-                var item = VisualTreeHelper.GetChild(_item, i);
-                yield return item;
+                yield return VisualTreeHelper.GetChild(_item, i);
             }
         }
 
