@@ -93,8 +93,8 @@ namespace IxnoTro.WindowsPhone
                 longitudeFrom = longitudeFrom * d2r;
                 latitudeFrom = latitudeFrom * d2r;
 
-                double longitude2 = longitudeTo * Math.PI / 180;
-                double latitude2 = latitudeTo * Math.PI / 180;
+                double longitude2 = longitudeTo * d2r;
+                double latitude2 = latitudeTo * d2r;
 
                 // When both points are the same, rounding can push the Acos argument slightly
                 // above 1, so it is held at 1 to give a distance of 0 rather than NaN.
