@@ -1,7 +1,6 @@
 #region Usings
 
 using System;
-using System.Linq;
 using System.Windows.Controls;
 
 #endregion

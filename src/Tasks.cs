@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Microsoft.Phone.Tasks;
 
 namespace IxnoTro.WindowsPhone
