@@ -148,12 +148,12 @@ namespace IxnoTro.WindowsPhone
         /// <param name="scrollViewer">ScrollViewer to be loaded</param>
         public static void RestoreState(IDictionary<string, object> state, ScrollViewer scrollViewer)
         {
-            double offset = TryGetValue(state, scrollViewer.Name + "_HorizontalOffset", 0.0);
+            double horizontalOffset = TryGetValue(state, scrollViewer.Name + "_HorizontalOffset", 0.0);
             // An offset of zero is the starting position, so nothing is scheduled for it.
             // Scrolling is deferred because it has no effect until the control has been laid out.
-            if (offset > 0.0)
+            if (horizontalOffset > 0.0)
             {
-                ScheduleOnNextRender(() => scrollViewer.ScrollToHorizontalOffset(offset));
+                ScheduleOnNextRender(() => scrollViewer.ScrollToHorizontalOffset(horizontalOffset));
             }
 
             double verticalOffset = TryGetValue(state, scrollViewer.Name + "_VerticalOffset", 0.0);
