@@ -105,7 +105,6 @@ namespace IxnoTro.WindowsPhone
                             DataContractSerializer serializer = new DataContractSerializer(typeof(object), SavedObjectSettings);
                             objectReturn = serializer.ReadObject(isoFileStream);
                             fileSize = isoFileStream.Length;
-                            isoFileStream.Close();
                         }
                     }
                     else
@@ -184,8 +183,6 @@ namespace IxnoTro.WindowsPhone
 
                         // We then write the object, saving the file
                         serializer.WriteObject(isoFileStream, objectToBeSaved);
-
-                        isoFileStream.Close();
                     }
                 }
             }
@@ -305,7 +302,6 @@ namespace IxnoTro.WindowsPhone
                             {
                                 DataContractSerializer serializer = new DataContractSerializer(typeof(T));
                                 recordedItems = (T)serializer.ReadObject(isoFileStream);
-                                isoFileStream.Close();
                             }
                         }
                         catch (Exception ex)
@@ -384,8 +380,6 @@ namespace IxnoTro.WindowsPhone
 
                         // We then write the object, saving the file
                         serializer.WriteObject(isoFileStream, objectToSave);
-
-                        isoFileStream.Close();
                     }
                 }
             }
